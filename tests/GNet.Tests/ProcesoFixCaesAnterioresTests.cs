@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text.Json;
 using System.Threading;
 using GeneXus.Application;
 using GeneXus.Data;
@@ -16,8 +15,14 @@ public class ProcesoFixCaesAnterioresTests
 {
    static readonly DateTime Fecha = new DateTime(2026, 12, 1);
 
-   static readonly string ConnectionString = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "appsettings.json")))
-      .RootElement.GetProperty("ConnectionStrings").GetProperty("Default").GetString();
+   static GxContext Context( )
+   {
+      var context = new GxContext();
+      DataStoreUtil.LoadDataStores(context);
+      return context;
+   }
+
+   static readonly string ConnectionString = Context().GetDataStore("Default").ConnectionString;
 
    // Runs the statements and returns the rows of the last one, columns joined by '|' and rows by ';'.
    static string Sql( string sql )
@@ -70,8 +75,7 @@ public class ProcesoFixCaesAnterioresTests
 
    static msglist Execute( long empresa )
    {
-      var context = new GxContext();
-      DataStoreUtil.LoadDataStores(context);
+      var context = Context();
       new procesofixcaesanteriores(context).execute(empresa, Fecha);
       context.CloseConnections();
       return context.GX_msglist;
@@ -94,8 +98,7 @@ public class ProcesoFixCaesAnterioresTests
    public void ExecuteSubmitCommitsTheFixInTheBackground()
    {
       Setup(102, FixOn, Cae(102, 5, "U"));
-      var context = new GxContext();
-      DataStoreUtil.LoadDataStores(context);
+      var context = Context();
 
       new procesofixcaesanteriores(context).executeSubmit(102, Fecha);
 
