@@ -19,7 +19,7 @@ namespace GeneXus.Programs {
 
       private void executePrivate( )
       {
-         System.IO.File.AppendAllText("debug.log", AV8mensaje+Environment.NewLine);
+         new prcdebugfile5(context ).execute(  "debug",  AV8mensaje) ;
          cleanup();
       }
 
