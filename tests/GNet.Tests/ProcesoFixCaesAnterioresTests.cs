@@ -150,14 +150,14 @@ public class ProcesoFixCaesAnterioresTests
    [Fact]
    public void MissingUsedCaesAreCreatedFromTheHistory()
    {
-      Setup(106, FixOn, "INSERT INTO CAESCAESHistorico VALUES (106, 2150, 101, 'A', 10, 99);"
+      Setup(106, FixOn, "INSERT INTO CAESCAESHistorico VALUES (106, 2150, 101, 'A', 1, 99), (106, 2151, 101, 'A', 100, 199);"
          + Factura(106, 1, 101, 10, "ER") + Factura(106, 2, 101, 0, "AE") + Factura(106, 3, 200, 11, "AE"));
 
       Execute(106);
 
-      Assert.Equal("10|A|False|2150|10|2026-12-01", Caes(106));
+      Assert.Equal("10|A|False|2150|1|2026-12-01", Caes(106));
       Assert.Equal("P", ResumenEstado(106));
-      Assert.Contains($"EmpresaId: {106,18}CAERucE:{2150,12}CAETCFE:101CAESerie:A CAEDNro:{10,7}CAEUtilizadoFecha:01/12/2026CAEUtilizadoNro:{10,7}",
+      Assert.Contains($"EmpresaId: {106,18}CAERucE:{2150,12}CAETCFE:101CAESerie:A CAEDNro:{1,7}CAEUtilizadoFecha:01/12/2026CAEUtilizadoNro:{10,7}",
          File.ReadAllText("procesoFixCAESAnteriores.log"));
    }
 }
