@@ -249,7 +249,7 @@ namespace GeneXus.Programs {
                   pr_default.readNext(6);
                }
                pr_default.close(6);
-               AV18mensaje = "Creo CAE para Tipo: "+StringUtil.Str( (decimal)(AV9FEIDDocTipoCFE), 3, 0)+" Serie:"+AV10FEIDDocSerie+" Nro:"+StringUtil.Str( (decimal)(AV11FEIDDocNro), 7, 0);
+               AV18mensaje = "Creo CAE para Tipo: "+StringUtil.Str( AV9FEIDDocTipoCFE, 3, 0)+" Serie:"+AV10FEIDDocSerie+" Nro:"+StringUtil.Str( AV11FEIDDocNro, 7, 0);
                new prcdebug(context ).execute(  AV18mensaje) ;
                A1EmpresaId = AV8EmpresaID;
                A142CAETCFE = AV9FEIDDocTipoCFE;
@@ -275,14 +275,14 @@ namespace GeneXus.Programs {
                if ( (pr_default.getStatus(7) == 1) )
                {
                   context.Gx_err = 1;
-                  Gx_emsg = (string)(context.GetMessage( "GXM_noupdate", ""));
+                  Gx_emsg = context.GetMessage( "GXM_noupdate", "");
                }
                else
                {
                   context.Gx_err = 0;
                   Gx_emsg = "";
                }
-               AV18mensaje = "EmpresaId: "+StringUtil.Str( (decimal)(AV8EmpresaID), 18, 0)+"CAERucE:"+StringUtil.Str( (decimal)(AV20CAERucE), 12, 0)+"CAETCFE:"+StringUtil.Str( (decimal)(AV9FEIDDocTipoCFE), 3, 0)+"CAESerie:"+AV10FEIDDocSerie+"CAEDNro:"+StringUtil.Str( (decimal)(AV19CAEDNro), 7, 0)+"CAEUtilizadoFecha:"+context.localUtil.DToC( AV13CAEUtilizadoFecha, 2, "/")+"CAEUtilizadoNro:"+StringUtil.Str( (decimal)(AV11FEIDDocNro), 7, 0);
+               AV18mensaje = "EmpresaId: "+StringUtil.Str( AV8EmpresaID, 18, 0)+"CAERucE:"+StringUtil.Str( AV20CAERucE, 12, 0)+"CAETCFE:"+StringUtil.Str( AV9FEIDDocTipoCFE, 3, 0)+"CAESerie:"+AV10FEIDDocSerie+"CAEDNro:"+StringUtil.Str( AV19CAEDNro, 7, 0)+"CAEUtilizadoFecha:"+context.localUtil.DToC( AV13CAEUtilizadoFecha, 2, "/")+"CAEUtilizadoNro:"+StringUtil.Str( AV11FEIDDocNro, 7, 0);
                new prcdebugfile5(context ).execute(  AV29Pgmname,  AV18mensaje) ;
                new marcarresumencomopendiente(context ).execute(  AV8EmpresaID,  AV13CAEUtilizadoFecha) ;
             }
