@@ -82,7 +82,6 @@ namespace GeneXus.Programs {
                pr_default.execute(0, new Object[] {AV8EmpresaID, AV14Fecha});
                pr_default.close(0);
                dsDefault.SmartCacheProvider.SetUpdated("FEFactura") ;
-               dsDefault.SmartCacheProvider.SetUpdated("FEFactura") ;
             }
             /* Using cursor P006A3 */
             pr_default.execute(1, new Object[] {AV8EmpresaID, AV14Fecha});
@@ -307,7 +306,6 @@ namespace GeneXus.Programs {
       public override void initialize( )
       {
          AV15ParametroValor = "";
-         scmdbuf = "";
          P006A3_A151CAEUtilizadoFecha = new DateTime[] {DateTime.MinValue} ;
          P006A3_A1EmpresaId = new long[1] ;
          P006A3_A152CAEUtilizadoNro = new int[1] ;
@@ -371,7 +369,6 @@ namespace GeneXus.Programs {
          P006A8_A141CAERucE = new long[1] ;
          AV18mensaje = "";
          Gx_emsg = "";
-         AV29Pgmname = "";
          pr_default = new DataStoreProvider(context, new procesofixcaesanteriores__default(),
             new Object[][] {
                 new Object[] {
@@ -399,7 +396,6 @@ namespace GeneXus.Programs {
                }
             }
          );
-         AV29Pgmname = "procesoFixCAESAnteriores";
          /* GeneXus formulas. */
          AV29Pgmname = "procesoFixCAESAnteriores";
          context.Gx_err = 0;
@@ -419,13 +415,11 @@ namespace GeneXus.Programs {
       private int A6FEIDDocNro ;
       private int A145CAEHNro ;
       private int AV19CAEDNro ;
-      private int GX_INS39 ;
       private long AV8EmpresaID ;
       private long A1EmpresaId ;
       private long A141CAERucE ;
       private long A3FECabId ;
       private long AV20CAERucE ;
-      private string scmdbuf ;
       private string AV12FECabEstadoFactura ;
       private string A103FECabEstadoFactura ;
       private string Gx_emsg ;
