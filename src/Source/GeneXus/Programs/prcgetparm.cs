@@ -34,7 +34,7 @@ namespace GeneXus.Programs {
             A11ParametroValor = P000B2_A11ParametroValor[0];
             AV9ParametroValor = A11ParametroValor;
             /* Exiting from a For First loop. */
-            if (true) break;
+            break;
          }
          pr_default.close(0);
          cleanup();

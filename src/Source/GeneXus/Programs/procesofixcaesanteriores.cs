@@ -106,7 +106,7 @@ namespace GeneXus.Programs {
                {
                   pr_default.close(1);
                   cleanup();
-                  if (true) return;
+                  return;
                }
                if ( ( ( StringUtil.StrCmp(AV12FECabEstadoFactura, "AE") == 0 ) || ( StringUtil.StrCmp(AV12FECabEstadoFactura, "CE") == 0 ) ) && ( StringUtil.StrCmp(A153CAEUtilizadoEstado, "A") == 0 ) )
                {
@@ -161,7 +161,7 @@ namespace GeneXus.Programs {
                {
                   pr_default.close(3);
                   cleanup();
-                  if (true) return;
+                  return;
                }
                pr_default.readNext(3);
             }
