@@ -101,7 +101,7 @@ namespace GeneXus.Programs {
                AV10FEIDDocSerie = A143CAESerie;
                AV9FEIDDocTipoCFE = A142CAETCFE;
                AV13CAEUtilizadoFecha = A151CAEUtilizadoFecha;
-               S1167 ();
+               BuscarEstadoFactura ();
                if ( returnInSub )
                {
                   pr_default.close(1);
@@ -156,7 +156,7 @@ namespace GeneXus.Programs {
                AV11FEIDDocNro = A6FEIDDocNro;
                AV13CAEUtilizadoFecha = A104FECabFechaResumen;
                AV12FECabEstadoFactura = A103FECabEstadoFactura;
-               S1286 ();
+               CrearCAEUtilizado ();
                if ( returnInSub )
                {
                   pr_default.close(3);
@@ -170,10 +170,10 @@ namespace GeneXus.Programs {
          cleanup();
       }
 
-      protected void S1167( )
+      protected void BuscarEstadoFactura( )
       {
          AV12FECabEstadoFactura = "";
-         AV26GXLvl69 = 0;
+         AV26EncontroFactura = 0;
          /* Using cursor P006A6 */
          pr_default.execute(4, new Object[] {AV8EmpresaID, AV9FEIDDocTipoCFE, AV10FEIDDocSerie, AV11FEIDDocNro, AV13CAEUtilizadoFecha});
          while ( (pr_default.getStatus(4) != 101) )
@@ -193,7 +193,7 @@ namespace GeneXus.Programs {
             n103FECabEstadoFactura = P006A6_n103FECabEstadoFactura[0];
             A2FEFechaAlta = P006A6_A2FEFechaAlta[0];
             A3FECabId = P006A6_A3FECabId[0];
-            AV26GXLvl69 = 1;
+            AV26EncontroFactura = 1;
             if ( ( StringUtil.StrCmp(AV12FECabEstadoFactura, "AE") == 0 ) || ( StringUtil.StrCmp(AV12FECabEstadoFactura, "CE") == 0 ) )
             {
             }
@@ -204,17 +204,17 @@ namespace GeneXus.Programs {
             pr_default.readNext(4);
          }
          pr_default.close(4);
-         if ( AV26GXLvl69 == 0 )
+         if ( AV26EncontroFactura == 0 )
          {
             AV12FECabEstadoFactura = "ER";
          }
       }
 
-      protected void S1286( )
+      protected void CrearCAEUtilizado( )
       {
          if ( ( AV11FEIDDocNro != 0 ) && ( AV9FEIDDocTipoCFE < 200 ) )
          {
-            AV27GXLvl88 = 0;
+            AV27EncontroCAEUtilizado = 0;
             /* Using cursor P006A7 */
             pr_default.execute(5, new Object[] {AV8EmpresaID, AV9FEIDDocTipoCFE, AV10FEIDDocSerie, AV11FEIDDocNro});
             while ( (pr_default.getStatus(5) != 101) )
@@ -226,11 +226,11 @@ namespace GeneXus.Programs {
                A141CAERucE = P006A7_A141CAERucE[0];
                A144CAEDNro = P006A7_A144CAEDNro[0];
                A151CAEUtilizadoFecha = P006A7_A151CAEUtilizadoFecha[0];
-               AV27GXLvl88 = 1;
+               AV27EncontroCAEUtilizado = 1;
                pr_default.readNext(5);
             }
             pr_default.close(5);
-            if ( AV27GXLvl88 == 0 )
+            if ( AV27EncontroCAEUtilizado == 0 )
             {
                /* Using cursor P006A8 */
                pr_default.execute(6, new Object[] {AV8EmpresaID, AV9FEIDDocTipoCFE, AV10FEIDDocSerie, AV11FEIDDocNro});
@@ -406,9 +406,9 @@ namespace GeneXus.Programs {
       private short A142CAETCFE ;
       private short AV9FEIDDocTipoCFE ;
       private short A4FEIDDocTipoCFE ;
-      private short AV26GXLvl69 ;
+      private short AV26EncontroFactura ;
       private short A310FEFacturaEsExterna ;
-      private short AV27GXLvl88 ;
+      private short AV27EncontroCAEUtilizado ;
       private int A152CAEUtilizadoNro ;
       private int A144CAEDNro ;
       private int AV11FEIDDocNro ;
